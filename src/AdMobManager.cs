@@ -1,0 +1,8 @@
+using UnityEngine;
+ 
+/// <summary>
+/// Empty component, kept so scenes or prefabs that reference it can still load.
+/// </summary>
+public class AdMobManager : MonoBehaviour
+{
+}

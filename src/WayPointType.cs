@@ -1,0 +1,6 @@
+/// <summary>
+/// The type of a tutorial WayPoint.
+/// </summary>
+public enum WayPointType
+{
+}

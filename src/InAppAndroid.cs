@@ -133,6 +133,7 @@ public abstract class InAppAndroid : InAppBase {
 	    			{
 		    			purchaseRestoreCallback(restoreProducts[i].ToString());
 	    			}
+	    			purchaseRestoreCallbackNative(skuCode);
 	    			break;
 	    	}
 	    }

@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -10,11 +9,7 @@ public class CrosspromoTests : Scene
 	// Serves this banner, or answers 404 when there is none, and starts the promo of a new scene.
 	void start(string banner)
 	{
-		string file = Path.Combine(serverFolder, "banner.json");
-		if (banner == null)
-			File.Delete(file);
-		else
-			File.WriteAllText(file, banner);
+		serve("banner.json", banner);
 		if (RenmeTraCrosspromo.Instance != null)
 			UnityEngine.Object.Destroy(RenmeTraCrosspromo.Instance.gameObject);
 		promo = newObject().AddComponent<RenmeTraCrosspromo>();

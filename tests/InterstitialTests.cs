@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 using KeyPoint = InterstialManager.KeyPoint;
@@ -11,11 +10,7 @@ public class InterstitialTests : Scene
 	// Serves these conditions, or answers 404 when there are none, and wakes a new manager.
 	void awake(string conditions)
 	{
-		string file = Path.Combine(serverFolder, "interstitials.txt");
-		if (conditions == null)
-			File.Delete(file);
-		else
-			File.WriteAllText(file, conditions);
+		serve("interstitials.txt", conditions);
 		if (InterstialManager.Instance != null)
 			UnityEngine.Object.Destroy(InterstialManager.Instance.gameObject);
 		newObject().AddComponent<InterstialManager>();

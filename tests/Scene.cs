@@ -17,7 +17,7 @@ using Xunit;
 /// </summary>
 public abstract class Scene : IDisposable
 {
-	protected static readonly string serverFolder = Directory.CreateTempSubdirectory().FullName;
+	static readonly string serverFolder = Directory.CreateTempSubdirectory().FullName;
 
 	readonly List<GameObject> objects = new List<GameObject>();
 	readonly TextWriter console = Console.Out;
@@ -36,6 +36,16 @@ public abstract class Scene : IDisposable
 			File.Copy(file, Path.Combine(serverFolder, Path.GetFileName(file)));
 		GameServer server = new GameServer(serverFolder);
 		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + server.port);
+	}
+
+	// Has the stand-in server answer with this content for the file, or with 404 when it is null.
+	protected static void serve(string file, string content)
+	{
+		string path = Path.Combine(serverFolder, file);
+		if (content == null)
+			File.Delete(path);
+		else
+			File.WriteAllText(path, content);
 	}
 
 	protected string printed

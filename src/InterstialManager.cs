@@ -38,8 +38,8 @@ public class InterstialManager : MonoBehaviour {
 			string[] parts=data.Split(",".ToCharArray());
 			InterstitialCondition cond = new InterstitialCondition();
 			cond.id=int.Parse(parts[0]);
-			cond.platform=(Platform)(int)Enum.Parse(typeof(Platform),parts[1]);
-			cond.key_point=(KeyPoint)(int)Enum.Parse(typeof(KeyPoint),parts[2]);
+			cond.platform=(Platform)Enum.Parse(typeof(Platform),parts[1]);
+			cond.key_point=(KeyPoint)Enum.Parse(typeof(KeyPoint),parts[2]);
 			if(parts[3]==string.Empty) cond.minTimeSinceFirstInstall=0;
 			else cond.minTimeSinceFirstInstall=int.Parse(parts[3]);
 			
@@ -67,9 +67,9 @@ public class InterstialManager : MonoBehaviour {
 		
 		public ConditionResult checkCondition(Platform p, KeyPoint k, int timeSinceFirstInstall, int timeSinceSessionStart, int timeSinceLastSession)
 		{
-			if(platform==p || (int)platform==0)
+			if(platform==p || platform==Platform.Any)
 			{
-				if(key_point==k || (int)key_point==0)
+				if(key_point==k || key_point==KeyPoint.Any)
 				{
 					if(timeSinceFirstInstall >= minTimeSinceFirstInstall && timeSinceFirstInstall <= maxTimeSinceFirstInstall
 					   && timeSinceSessionStart >= minTimeSinceSessionStart && timeSinceSessionStart <= maxTimeSinceSessionStart
@@ -201,11 +201,9 @@ public class InterstialManager : MonoBehaviour {
 	
 	public static bool showInterstitial(KeyPoint keyp)
 	{			
-		TimeSpan ts = (DateTime.Now-session_start_time);
-		int timeSinceSessionStart = (int)(ts.TotalMinutes);
+		int timeSinceSessionStart = (int)(DateTime.Now-session_start_time).TotalMinutes;
 		
-		TimeSpan ts2 = (DateTime.Now-install_start_time);
-		int timeSinceFirstInstall = (int)(ts2.TotalMinutes);
+		int timeSinceFirstInstall = (int)(DateTime.Now-install_start_time).TotalMinutes;
 			
 		if(isFloodProtected()) return false;
 
@@ -243,7 +241,7 @@ public class InterstialManager : MonoBehaviour {
 			if(lines[i] != string.Empty && !lines[i].StartsWith("#"))
 			{
 				InterstitialCondition ic = InterstitialCondition.Parse(lines[i]);
-				if((int)ic.platform==0 || ic.platform==current_platform)
+				if(ic.platform==Platform.Any || ic.platform==current_platform)
 				{								
 					ic.initAds();
 					conditionsList.Add(ic);

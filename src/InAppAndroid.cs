@@ -59,9 +59,9 @@ public abstract class InAppAndroid : InAppBase {
     	string prices_string = initInapps(ent,permanent,productsInterno);
     	if(prices_string != string.Empty)
     	{
-    		bool error = false;
-    		object response = fastJSON.JsonParser.JsonDecode(prices_string, ref error);
-    		if(error)
+    		bool success = false;
+    		object response = fastJSON.JsonParser.JsonDecode(prices_string, ref success);
+    		if(success)
     		{	
     			Dictionary<string,object> pricesList = (Dictionary<string,object>)response;
 
@@ -94,7 +94,7 @@ public abstract class InAppAndroid : InAppBase {
     	responseCode = STATE_PENDING;
     }
     
-    protected override void purchaseRestoreCallbackNative (string productId)
+    protected override void purchaseRestoreCallbackNative (string productList)
     {
     	unityMessageRead();    
     	responseCode = STATE_PENDING;
@@ -146,9 +146,7 @@ public abstract class InAppAndroid : InAppBase {
 			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");			
 			currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
     	}		
-		string response = string.Empty;    	    	
-    	response = currentActivity.Call<string>("setProductsIAB",ent,permanent);		
-		return response;
+		return currentActivity.Call<string>("setProductsIAB",ent,permanent);
 	}
 	
 	public static void startPurchaseInApp(string sku) {

@@ -15,7 +15,7 @@ public abstract class InAppCoreEditor : InAppBase
 	{
 	}
     
-	protected override void purchaseRestoreCallbackNative(string productId)
+	protected override void purchaseRestoreCallbackNative(string productList)
 	{
 	}
 	

@@ -20,7 +20,7 @@ public abstract class InAppCoreIOS : InAppBase
     }
 	    
 
-    protected override void purchaseRestoreCallbackNative(string productId)
+    protected override void purchaseRestoreCallbackNative(string productList)
     {
     }
     

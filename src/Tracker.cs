@@ -179,13 +179,13 @@ public static class Tracker
 	public static void trackCoinsSpendEvent(string label, long valor)
 	{
 		Tracker.trackEvent("coins","coin_spend",label,valor);
-		trackCoins(false, Mathf.Abs((float)valor), "Coins", label);
+		trackCoins(false, Mathf.Abs(valor), "Coins", label);
 	}
 	
 	public static void trackCoinsRewardEvent(string label, long valor)
 	{
 		Tracker.trackEvent("coins","coin_reward",label,valor);
-		trackCoins(true, (float)valor, "Coins", label);
+		trackCoins(true, valor, "Coins", label);
 	}
 	
 	public static void trackMatchPlayedEvent(string label, long valor)

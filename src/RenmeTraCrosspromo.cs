@@ -48,12 +48,12 @@ public class RenmeTraCrosspromo : MonoBehaviour {
 
 			string res = HTTPRequest.getResponse("http://promo.example/banner_server.php?id_producto="+gameID+"&accion=impresion&platform="+PLATFORM+"&version=2&lang="+Application.systemLanguage.ToString());
 			bool success = false;
-			var O = (Dictionary<string,object>) fastJSON.JsonParser.JsonDecode (res, ref success);
-			if( success && O["codigo"].ToString () == "1" ){
+			var banner = (Dictionary<string,object>) fastJSON.JsonParser.JsonDecode (res, ref success);
+			if( success && banner["codigo"].ToString () == "1" ){
 				
-				id_banner = O["id_banner"].ToString();
-				titulo = O["titulo"].ToString();
-				descripcion = O["descripcion"].ToString();
+				id_banner = banner["id_banner"].ToString();
+				titulo = banner["titulo"].ToString();
+				descripcion = banner["descripcion"].ToString();
 				
 				// A banner the player already clicked is skipped; the flag is per banner id.
 				int shown = PlayerPrefs.GetInt ("CrossPromoShown"+id_banner, 0);
